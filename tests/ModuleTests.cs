@@ -7,7 +7,7 @@ using Xunit;
 // One class, so that the tests that read the console run one after another.
 public class ModuleTests
 {
-    // Starts the module as the example host does and returns what it traced.
+    // Starts the module as the example host does; its traces go to the given writer.
     static UserModuleClass_BRATEREX Start( StringWriter console )
     {
         Console.SetOut( console );
