@@ -33,7 +33,7 @@ namespace UserModule_BRATEREX
             
             __context__.SourceCodeLine = 86;
             // Both numbers are shifted to zero-based for the command text. Output 3 set to source
-            // 5 gives "#video_d out2 source4". A source of 0 becomes -1 after the cast to short,
+            // 5 gives "#video_d out2 source=4". A source of 0 becomes -1 after the cast to short,
             // so the text reads "source=-1".
             MakeString ( BUFFER , "#video_d out{0:d} source={1:d}", (short)( (OUT - 1) ) , (short)( (IN - 1) ) ) ; 
             __context__.SourceCodeLine = 88;
